@@ -1,0 +1,7 @@
+/// <summary>
+/// Implementers load their preference values in Initialize.
+/// </summary>
+public interface IPlayerPreferenceData
+{
+    void Initialize();
+}

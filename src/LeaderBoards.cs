@@ -1,0 +1,7 @@
+/// <summary>
+/// The only member is LeaderBoard, with value 0.
+/// </summary>
+public enum LeaderBoards
+{
+    LeaderBoard
+}
