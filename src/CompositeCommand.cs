@@ -7,5 +7,14 @@ public class CompositeCommand : Command
 
 	public override void Execute()
 	{
+		while (commandQueue.Count > 0)
+		{
+			commandQueue.Dequeue().Execute();
+		}
+	}
+
+	public void AddCommand(Command command)
+	{
+		commandQueue.Enqueue(command);
 	}
 }

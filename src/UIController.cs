@@ -133,6 +133,7 @@ public class UIController : MonoBehaviour
         UIEventController.OnPauseButtonLocked += OnPauseButtonLocked;
         UIEventController.OnBoosterSessionStarted += OnBoosterSessionStarted;
         UIEventController.OnGameRefreshed += OnGameRefreshed;
+        Application.logMessageReceived += HandleLog;
     }
 
     private void OnPauseButtonLocked(bool value)
@@ -160,6 +161,7 @@ public class UIController : MonoBehaviour
         UIEventController.OnPauseButtonLocked -= OnPauseButtonLocked;
         UIEventController.OnBoosterSessionStarted -= OnBoosterSessionStarted;
         UIEventController.OnGameRefreshed -= OnGameRefreshed;
+        Application.logMessageReceived -= HandleLog;
     }
 
     private void Update()

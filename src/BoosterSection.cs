@@ -1,0 +1,6 @@
+public enum BoosterSection
+{
+    First,
+    Second,
+    Third
+}

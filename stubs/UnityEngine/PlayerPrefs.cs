@@ -1,0 +1,92 @@
+// Stand-in for the Unity engine: PlayerPrefs. Save writes every key to PlayerPrefs.json in the working
+// directory and the first read loads that file, so values outlive the process as on a device.
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+
+namespace UnityEngine
+{
+    public static class PlayerPrefs
+    {
+        private const string FileName = "PlayerPrefs.json";
+
+        private class Store
+        {
+            public Dictionary<string, int> Ints = new Dictionary<string, int>();
+            public Dictionary<string, float> Floats = new Dictionary<string, float>();
+            public Dictionary<string, string> Strings = new Dictionary<string, string>();
+        }
+
+        private static Store store;
+
+        private static Store Values
+        {
+            get
+            {
+                if (store == null)
+                {
+                    store = File.Exists(FileName) ? JsonConvert.DeserializeObject<Store>(File.ReadAllText(FileName)) : new Store();
+                }
+                return store;
+            }
+        }
+
+        public static int GetInt(string key, int defaultValue = 0)
+        {
+            int value;
+            return Values.Ints.TryGetValue(key, out value) ? value : defaultValue;
+        }
+
+        public static float GetFloat(string key, float defaultValue = 0f)
+        {
+            float value;
+            return Values.Floats.TryGetValue(key, out value) ? value : defaultValue;
+        }
+
+        public static string GetString(string key, string defaultValue = "")
+        {
+            string value;
+            return Values.Strings.TryGetValue(key, out value) ? value : defaultValue;
+        }
+
+        public static void SetInt(string key, int value)
+        {
+            DeleteKey(key);
+            Values.Ints[key] = value;
+        }
+
+        public static void SetFloat(string key, float value)
+        {
+            DeleteKey(key);
+            Values.Floats[key] = value;
+        }
+
+        public static void SetString(string key, string value)
+        {
+            DeleteKey(key);
+            Values.Strings[key] = value;
+        }
+
+        public static bool HasKey(string key)
+        {
+            return Values.Ints.ContainsKey(key) || Values.Floats.ContainsKey(key) || Values.Strings.ContainsKey(key);
+        }
+
+        public static void DeleteKey(string key)
+        {
+            Values.Ints.Remove(key);
+            Values.Floats.Remove(key);
+            Values.Strings.Remove(key);
+        }
+
+        public static void DeleteAll()
+        {
+            store = new Store();
+        }
+
+        public static void Save()
+        {
+            File.WriteAllText(FileName, JsonConvert.SerializeObject(Values, Formatting.Indented));
+        }
+    }
+}
