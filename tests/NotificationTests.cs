@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Prime31;
+using UnityEngine;
+using Xunit;
+
+public class NotificationTests : SceneTest
+{
+    private static List<LocalNotificationItem> Items
+    {
+        get { return GetField<List<LocalNotificationItem>>(LocalNotificationsManager.Instance, "localNotificationList"); }
+    }
+
+    private static List<int> Scheduled
+    {
+        get { return EtceteraAndroid.scheduledNotifications.Keys.ToList(); }
+    }
+
+    private static void StartSession(int session)
+    {
+        PlayerPrefs.SetInt("SessionCounter", session - 1);
+        Run();
+    }
+
+    private static List<int> Pause()
+    {
+        List<int> before = Scheduled;
+        EngineHost.SendApplicationPause(true);
+        return Scheduled.Except(before).ToList();
+    }
+
+    /// <summary>
+    /// Quiet hours from an hour before to an hour after the fire time, or from one to two hours after it.
+    /// </summary>
+    private static void QuietHours(LocalNotificationItem item, bool cover)
+    {
+        DateTime fire = DateTime.Now.AddSeconds(item.Duration);
+        float hour = fire.Hour + fire.Minute / 60f;
+        item.DoNotDisturbEnabled = true;
+        item.DisturbHourStart = (hour + (cover ? 23f : 1f)) % 24f;
+        item.DisturbHourEnd = (hour + (cover ? 1f : 2f)) % 24f;
+    }
+
+    [Fact]
+    public void PauseSchedulesAndResumeCancels()
+    {
+        StartSession(4);
+        Items[1].DoNotDisturbEnabled = false;
+        List<int> added = Pause();
+        Assert.Equal(new long[] { 86400, 10800 }, added.Select(id => EtceteraAndroid.scheduledNotifications[id].secondsFromNow));
+        Assert.Equal("The wind is calling", EtceteraAndroid.scheduledNotifications[added[0]].title);
+        Assert.Equal("The wind has turned. Time for a match!", EtceteraAndroid.scheduledNotifications[added[1]].subtitle);
+        Assert.Equal(added, new[] { PlayerPrefs.GetInt("NotificationDaily"), PlayerPrefs.GetInt("NotificationEvening") });
+        EngineHost.SendApplicationPause(false);
+        Assert.Empty(Scheduled.Intersect(added));
+        Assert.Equal(2, Pause().Count);
+    }
+
+    [Fact]
+    public void NothingBeforeTheFourthSession()
+    {
+        StartSession(3);
+        Assert.Empty(Pause());
+        Assert.False(PlayerPrefs.HasKey("NotificationDaily"));
+    }
+
+    [Fact]
+    public void QuietHoursAndZeroDurationSkip()
+    {
+        StartSession(4);
+        QuietHours(Items[0], true);
+        QuietHours(Items[1], false);
+        Items.Add(new LocalNotificationItem { Duration = 0, Key = "NotificationNever" });
+        List<int> added = Pause();
+        Assert.Equal(new long[] { 10800 }, added.Select(id => EtceteraAndroid.scheduledNotifications[id].secondsFromNow));
+        Assert.False(PlayerPrefs.HasKey("NotificationDaily"));
+        Assert.False(PlayerPrefs.HasKey("NotificationNever"));
+        Assert.Contains("notification_body_board*notification_body_score disturbing", Logs);
+    }
+
+    [Fact]
+    public void NextSessionCancelsWhatThisOneLeft()
+    {
+        StartSession(4);
+        Items[1].DoNotDisturbEnabled = false;
+        List<int> added = Pause();
+        Assert.Equal(2, added.Count);
+        EngineHost.Reset();
+        typeof(GenericSingleton<PlayerData<PlayerSavedData>>).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        Scene.Build();
+        Run();
+        Assert.Empty(Scheduled.Intersect(added));
+    }
+
+    [Fact]
+    public void BrokenJsonLeavesTheList()
+    {
+        Run();
+        LocalNotificationItem item = new LocalNotificationItem();
+        List<LocalNotificationItem> list = new List<LocalNotificationItem> { item };
+        new ItemListSerializer<LocalNotificationItem>(list, new TextAsset("[{\"Duration\": ")).Load();
+        Assert.Equal(new[] { item }, list);
+        Assert.Equal(2, Items.Count);
+    }
+}
