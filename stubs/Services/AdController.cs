@@ -7,11 +7,11 @@ public class AdController : GenericSingletonMonoBehaviour<AdController>
     /// <summary>
     /// Whether the game last asked for the banner to show.
     /// </summary>
-    public bool BannerWanted { get; private set; }
+    private bool bannerWanted;
 
     public void ShowBanner(bool show)
     {
-        BannerWanted = show;
+        bannerWanted = show;
         Debug.Log("AdController.ShowBanner(" + show + ")");
     }
 

@@ -88,10 +88,5 @@ namespace UnityEngine
         {
             EngineHost.StopCoroutine(this, routine);
         }
-
-        public void StopAllCoroutines()
-        {
-            EngineHost.StopCoroutine(this, null);
-        }
     }
 }

@@ -56,24 +56,14 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
 
-        public bool isPaused { get; private set; }
-
         public void Play()
         {
             isPlaying = true;
-            isPaused = false;
         }
 
         public void Pause()
         {
-            isPaused = isPlaying || isPaused;
             isPlaying = false;
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
-            isPaused = false;
         }
     }
 
@@ -101,8 +91,6 @@ namespace UnityEngine
     {
         [SerializeField]
         private AudioClip m_Clip;
-        [SerializeField]
-        private bool m_Loop;
 
         public AudioClip clip
         {
@@ -110,22 +98,11 @@ namespace UnityEngine
             set { m_Clip = value; }
         }
 
-        public bool loop
-        {
-            get { return m_Loop; }
-            set { m_Loop = value; }
-        }
-
         public bool isPlaying { get; private set; }
 
         public void Play()
         {
             isPlaying = true;
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
         }
     }
 

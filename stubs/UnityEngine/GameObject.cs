@@ -57,16 +57,16 @@ namespace UnityEngine
         /// </summary>
         public Component AddComponent(Type type)
         {
-            if (type == typeof(RectTransform) || type == typeof(Transform))
+            if (type == typeof(RectTransform))
             {
-                EnsureRectTransform(type == typeof(RectTransform));
+                EnsureRectTransform();
                 return transform;
             }
             Component component = (Component)Activator.CreateInstance(type, true);
             Attach(component);
             if (component.RequiresRectTransform)
             {
-                EnsureRectTransform(true);
+                EnsureRectTransform();
             }
             if (component is MonoBehaviour behaviour)
             {
@@ -156,9 +156,9 @@ namespace UnityEngine
             }
         }
 
-        private void EnsureRectTransform(bool rect)
+        private void EnsureRectTransform()
         {
-            if (!rect || transform is RectTransform)
+            if (transform is RectTransform)
             {
                 return;
             }

@@ -13,16 +13,6 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
         }
-
-        public static Vector2 zero
-        {
-            get { return new Vector2(0f, 0f); }
-        }
-
-        public override string ToString()
-        {
-            return string.Format("({0:F2}, {1:F2})", x, y);
-        }
     }
 
     public struct Vector3
@@ -62,11 +52,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-
-        public override string ToString()
-        {
-            return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z);
-        }
     }
 
     public struct Quaternion
@@ -132,11 +117,6 @@ namespace UnityEngine
                 a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
                 a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
         }
-
-        public override string ToString()
-        {
-            return string.Format("({0:F3}, {1:F3}, {2:F3}, {3:F3})", x, y, z, w);
-        }
     }
 
     public struct Color
@@ -160,19 +140,12 @@ namespace UnityEngine
 
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 
-        public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-
         public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
         public static Color Lerp(Color a, Color b, float t)
         {
             t = Mathf.Clamp01(t);
             return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-        }
-
-        public override string ToString()
-        {
-            return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
         }
     }
 

@@ -24,12 +24,6 @@ namespace UnityEngine
             return EngineHost.Clone(original);
         }
 
-        public static T Instantiate<T>(T original) where T : Component
-        {
-            GameObject copy = EngineHost.Clone(original.gameObject);
-            return (T)copy.components[original.gameObject.components.IndexOf(original)];
-        }
-
         /// <summary>
         /// As in Unity, an object that has been destroyed compares equal to null.
         /// </summary>
@@ -58,11 +52,6 @@ namespace UnityEngine
         {
             return base.GetHashCode();
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -73,11 +62,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-
         public HeaderAttribute(string header)
         {
-            this.header = header;
         }
     }
 }

@@ -51,19 +51,19 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value)
         {
-            DeleteKey(key);
+            Remove(key);
             Values.Ints[key] = value;
         }
 
         public static void SetFloat(string key, float value)
         {
-            DeleteKey(key);
+            Remove(key);
             Values.Floats[key] = value;
         }
 
         public static void SetString(string key, string value)
         {
-            DeleteKey(key);
+            Remove(key);
             Values.Strings[key] = value;
         }
 
@@ -72,7 +72,7 @@ namespace UnityEngine
             return Values.Ints.ContainsKey(key) || Values.Floats.ContainsKey(key) || Values.Strings.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
+        private static void Remove(string key)
         {
             Values.Ints.Remove(key);
             Values.Floats.Remove(key);
