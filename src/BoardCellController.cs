@@ -18,7 +18,8 @@ public class BoardCellController : MonoBehaviour
     [SerializeField]
     private Collider2D cellCollider;
 
-    private const float shadowFadeTime = 0.3f;
+    [SerializeField]
+    private float shadowFadeTime = 0.3f;
 
     private BoardCell boardCell;
 
@@ -48,7 +49,7 @@ public class BoardCellController : MonoBehaviour
         {
             color.a = 0f;
             shadow.color = color;
-            shadow.ZKalphaTo(1f, shadowFadeTime);
+            shadow.ZKalphaTo(1f, shadowFadeTime).start();
         }
         else
         {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Newtonsoft.Json;
+using Pathfinding.Serialization.JsonFx;
 using UnityEngine;
 
 /// <summary>
@@ -23,7 +23,8 @@ public class DynamicLocalizedText
     {
         this.key = key;
         this.onChanged = onChanged;
-        liveTexts.RemoveAll(item => !item.TryGetTarget(out _));
+        DynamicLocalizedText live;
+        liveTexts.RemoveAll(item => !item.TryGetTarget(out live));
         liveTexts.Add(new WeakReference<DynamicLocalizedText>(this));
     }
 
@@ -33,7 +34,7 @@ public class DynamicLocalizedText
         {
             if (localizedTexts == null)
             {
-                localizedTexts = JsonConvert.DeserializeObject<Dictionary<string, string[]>>(Resources.Load<TextAsset>("Localization").text);
+                localizedTexts = JsonReader.Deserialize<Dictionary<string, string[]>>(Resources.Load<TextAsset>("Localization").text);
             }
 
             string[] texts;

@@ -2,8 +2,10 @@ using UnityEngine;
 
 public class LayerOrderController : GenericSingletonMonoBehaviour<LayerOrderController>
 {
-    private const int rowStep = 10;
-    private const int layerStep = 5;
+    [SerializeField]
+    private int rowStep = 10;
+    [SerializeField]
+    private int layerStep = 5;
 
     /// <summary>
     /// Sorting order of a piece: each row draws over the rows above it, the upper layer (1) over

@@ -39,7 +39,7 @@ public class ParticleItem : MonoBehaviour
             var col = sprite.color;
             col.a = 0f;
             sprite.color = col;
-            sprite.ZKalphaTo(1f, 0.3f);
+            sprite.ZKalphaTo(1f, 0.3f).start();
 
 
 

@@ -14,7 +14,8 @@ public class PieceController : MonoBehaviour
     [SerializeField]
     private Animator pieceAnimator;
 
-    private const float multicolorCreateTime = 0.3f;
+    [SerializeField]
+    private float multicolorCreateTime = 0.3f;
 
     private Piece piece;
 

@@ -6,7 +6,6 @@ namespace Prime31
         public long secondsFromNow;
         public string title;
         public string subtitle;
-        public string tickerText;
         public bool useExactTiming;
         public string smallIcon;
         public string largeIcon;
@@ -18,7 +17,6 @@ namespace Prime31
             this.secondsFromNow = secondsFromNow;
             this.title = title;
             this.subtitle = subtitle;
-            this.tickerText = tickerText;
         }
     }
 }

@@ -1,17 +1,11 @@
-// Stand-in for the ad service: no ads here; it keeps and logs what the game asks for.
+// Stand-in for the ad service: no ads here; it logs what the game asks for.
 using System;
 using UnityEngine;
 
 public class AdController : GenericSingletonMonoBehaviour<AdController>
 {
-    /// <summary>
-    /// Whether the game last asked for the banner to show.
-    /// </summary>
-    private bool bannerWanted;
-
     public void ShowBanner(bool show)
     {
-        bannerWanted = show;
         Debug.Log("AdController.ShowBanner(" + show + ")");
     }
 

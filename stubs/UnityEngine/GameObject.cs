@@ -9,19 +9,11 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true;
 
-        public GameObject(string name = "New Game Object") : this(name, new Type[0])
-        {
-        }
-
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name = "New Game Object")
         {
             this.name = name;
             Attach(new Transform());
             EngineHost.roots.Add(this);
-            foreach (Type type in components)
-            {
-                AddComponent(type);
-            }
         }
 
         public Transform transform

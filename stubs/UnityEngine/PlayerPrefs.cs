@@ -13,8 +13,6 @@ namespace UnityEngine
         private class Store
         {
             public Dictionary<string, int> Ints = new Dictionary<string, int>();
-            public Dictionary<string, float> Floats = new Dictionary<string, float>();
-            public Dictionary<string, string> Strings = new Dictionary<string, string>();
         }
 
         private static Store store;
@@ -37,46 +35,14 @@ namespace UnityEngine
             return Values.Ints.TryGetValue(key, out value) ? value : defaultValue;
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            float value;
-            return Values.Floats.TryGetValue(key, out value) ? value : defaultValue;
-        }
-
-        public static string GetString(string key, string defaultValue = "")
-        {
-            string value;
-            return Values.Strings.TryGetValue(key, out value) ? value : defaultValue;
-        }
-
         public static void SetInt(string key, int value)
         {
-            Remove(key);
             Values.Ints[key] = value;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Remove(key);
-            Values.Floats[key] = value;
-        }
-
-        public static void SetString(string key, string value)
-        {
-            Remove(key);
-            Values.Strings[key] = value;
         }
 
         public static bool HasKey(string key)
         {
-            return Values.Ints.ContainsKey(key) || Values.Floats.ContainsKey(key) || Values.Strings.ContainsKey(key);
-        }
-
-        private static void Remove(string key)
-        {
-            Values.Ints.Remove(key);
-            Values.Floats.Remove(key);
-            Values.Strings.Remove(key);
+            return Values.Ints.ContainsKey(key);
         }
 
         public static void DeleteAll()

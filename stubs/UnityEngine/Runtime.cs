@@ -30,8 +30,6 @@ namespace UnityEngine
     public enum LogType
     {
         Error,
-        Assert,
-        Warning,
         Log,
         Exception
     }

@@ -22,30 +22,28 @@ public static class ZestKitExtensions
         return new Tween<Vector3>(self, () => self.localScale, value => self.localScale = value, Vector3.Lerp, to, duration);
     }
 
-    public static ITween<Quaternion> ZKlocalRotationTo(this Transform self, Quaternion to, float duration, object context = null)
+    public static ITween<Quaternion> ZKlocalRotationTo(this Transform self, Quaternion to, float duration, object context)
     {
         return new Tween<Quaternion>(self, () => self.localRotation, value => self.localRotation = value, Quaternion.Slerp, to, duration);
     }
 
-    public static ITween<Color> ZKcolorTo(this Image self, Color to, float duration, object context = null)
+    public static ITween<Color> ZKcolorTo(this Image self, Color to, float duration, object context)
     {
         return new Tween<Color>(self, () => self.color, value => self.color = value, Color.Lerp, to, duration);
     }
 
     /// <summary>
-    /// Fades only the alpha, so a colour set meanwhile stays. Starts at once.
+    /// Fades only the alpha, so a colour set meanwhile stays.
     /// </summary>
     public static ITween<Color> ZKalphaTo(this SpriteRenderer self, float to, float duration)
     {
         Color target = self.color;
         target.a = to;
-        ITween<Color> tween = new Tween<Color>(self, () => self.color, value =>
+        return new Tween<Color>(self, () => self.color, value =>
         {
             Color color = self.color;
             color.a = value.a;
             self.color = color;
         }, Color.Lerp, target, duration);
-        tween.start();
-        return tween;
     }
 }

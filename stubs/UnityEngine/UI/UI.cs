@@ -41,14 +41,6 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        [SerializeField]
-        private Sprite m_Sprite;
-
-        public Sprite sprite
-        {
-            get { return m_Sprite; }
-            set { m_Sprite = value; }
-        }
     }
 
     public class Slider : MonoBehaviour
@@ -63,7 +55,6 @@ namespace UnityEngine.UI
         public float minValue
         {
             get { return m_MinValue; }
-            set { m_MinValue = value; }
         }
 
         public float maxValue
