@@ -64,6 +64,12 @@ public class Scene
         BuildParticleItem(root);
 
         Transform mainCamera = Add(root, "Main Camera").transform;
+        mainCamera.localPosition = new Vector3(-8f, 0f, -10f);
+        CameraController cameraController = mainCamera.gameObject.AddComponent<CameraController>();
+        Set(cameraController, "menuPosition", mainCamera.localPosition);
+        Set(cameraController, "gamePosition", new Vector3(0f, 0f, -10f));
+        Set(cameraController, "moveTime", 0.5f);
+        Set(cameraController, "moveEaseType", Prime31.ZestKit.EaseType.SineInOut);
         GameObject mainQuad = Add(root, "MainQuad", false);
         scene.UI = BuildUI(root, scene, mainCamera, mainQuad);
 

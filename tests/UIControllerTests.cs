@@ -56,20 +56,34 @@ public class UIControllerTests : SceneTest
     [Fact]
     public void PlayResumesOnAFreshInstall()
     {
-        int cameraOut = 0;
-        UIEventController.VoidEvent handler = () => cameraOut++;
-        UIEventController.OnCameraMenuOutPlay += handler;
-        Cleanup(() => UIEventController.OnCameraMenuOutPlay -= handler);
         Run();
         Click("PlayButton", 0.1f);
         Assert.Contains("AnalyticsController.ResumeRun()", Logs);
         Assert.DoesNotContain(Logs, line => line.StartsWith("AnalyticsController.OnRunStarted"));
         Assert.Equal(0, newRuns);
-        Assert.Equal(1, cameraOut);
         Assert.True(On("GamePanel"));
-        UIEventController.TriggerCameraMenuOutEnded();
+    }
+
+    [Fact]
+    public void PlayAndHomeEndWithTheCameraMove()
+    {
+        Run();
+        Click("PlayButton", 0.3f);
+        Assert.True(On("MenuPanel"));
+        Run(0.5f);
         Assert.False(On("MenuPanel"));
         Assert.False(On("BackgroundMenu"));
+        Assert.True(On("GamePanel"));
+        Assert.Equal("Tutorial", Find("leftHandCell").GetComponent<SpriteRenderer>().sortingLayerName);
+        Click("PauseButton");
+        Click("HomeButtonPause", 0.3f);
+        Assert.False(On("PausePanel"));
+        Assert.True(On("MenuPanel"));
+        Assert.True(On("BackgroundMenu"));
+        Assert.True(On("MainQuad"));
+        Run(0.5f);
+        Assert.False(On("MainQuad"));
+        Assert.Contains("AnalyticsController.TriggerEvent(UI_PAUSE_HOME_TAPPED)", Logs);
     }
 
     [Fact]
@@ -170,7 +184,7 @@ public class UIControllerTests : SceneTest
     }
 
     [Fact]
-    public void SettingsAndHomeSwitchPanels()
+    public void SettingsSlidesTheMainMenuAndBack()
     {
         Run();
         Click("SettingsButton", 0.3f);
@@ -181,16 +195,6 @@ public class UIControllerTests : SceneTest
         Assert.False(On("SettingsPanel"));
         Assert.True(On("MenuPanel"));
         Assert.Equal(0f, Find("MainMenuPanel").transform.localPosition.x);
-        Click("PlayButton", 0.1f);
-        UIEventController.TriggerCameraMenuOutEnded();
-        Click("PauseButton");
-        Click("HomeButtonPause");
-        Assert.False(On("PausePanel"));
-        Assert.True(On("MenuPanel"));
-        Assert.True(On("BackgroundMenu"));
-        UIEventController.TriggerCameraMenuInEnded();
-        Assert.False(On("MainQuad"));
-        Assert.Contains("AnalyticsController.TriggerEvent(UI_PAUSE_HOME_TAPPED)", Logs);
     }
 
     [Fact]
