@@ -315,7 +315,7 @@ public class BoardManagerTests : SceneTest
     [Fact]
     public void MulticolorBombTurnsFourNearestPiecesOfTheColour()
     {
-        Create("R...R ..R.. .RRR. ..... R....", "..... ..... ..B..");
+        Create("R...R ..Y.. .RRR. ..... R....", "..... ..R.. ..B..");
         List<string> events = new List<string>();
         List<float> times = new List<float>();
         List<Piece> turned = new List<Piece>();
@@ -333,7 +333,8 @@ public class BoardManagerTests : SceneTest
 
         Assert.Same(Cell(11).LowerPiece, turned[0]);
         Assert.Equal("True 78 False False", events[0]);
-        Assert.Equal(new[] { 7, 12, 13 }, turned.Skip(1).Select(p => Enumerable.Range(0, 25).First(i => Cell(i).LowerPiece == p)).OrderBy(i => i));
+        Assert.Same(Cell(7).UpperPiece, turned[2]);
+        Assert.Equal(new[] { 7, 12, 13 }, turned.Skip(1).Select(p => Enumerable.Range(0, 25).First(i => Cell(i).GetPieceList().Contains(p))).OrderBy(i => i));
         Assert.Equal(5, times.Count);
         for (int i = 1; i < 4; i++)
         {
@@ -343,17 +344,39 @@ public class BoardManagerTests : SceneTest
     }
 
     [Fact]
-    public void HammerHidesShadowOnlyWhenNoLowerPieceIsLeft()
+    public void MulticolorPieceNLTurnsTheTopPieceOfTheBoosterCell()
     {
         Create("..R", "..B");
+        List<string> events = new List<string>();
+        Listen("OnMakePieceMulticolor", (Piece p, bool left, int order, bool nl, bool rainbow) => events.Add((p == Cell(2).UpperPiece) + " " + left + " " + order + " " + nl + " " + rainbow));
+        Listen("OnMulticolorPiecePlaced", (Action)(() => events.Add("placed")));
+        BoardCell target = null;
+
+        SessionEventController.TriggerBoosterRaycastHitCell("2", cell => target = cell);
+        SessionEventController.TriggerMulticolorPieceNLAction(target);
+
+        Assert.Same(Cell(2), target);
+        Assert.Equal(new[] { "True False 20 True False", "placed" }, events);
+    }
+
+    [Fact]
+    public void HammerAndMatchHideShadowOnlyWhenNoLowerPieceIsLeft()
+    {
+        Create("..RRR", "..B");
 
         Cell(2).PopPiece();
         SessionEventController.TriggerHammerDestroy(Cell(2));
-        Assert.Equal(new[] { 2 }, Shadowed());
+        Assert.Equal(new[] { 2, 3, 4 }, Shadowed());
 
         Cell(2).PopPiece();
         SessionEventController.TriggerHammerDestroy(Cell(2));
-        Assert.Empty(Shadowed());
+        Assert.Equal(new[] { 3, 4 }, Shadowed());
+
+        Cell(4).PopPiece();
+        SessionEventController.TriggerPieceMatchedOnCell(Cell(3));
+        Assert.Equal(new[] { 3, 4 }, Shadowed());
+        SessionEventController.TriggerPieceMatchedOnCell(Cell(4));
+        Assert.Equal(new[] { 3 }, Shadowed());
     }
 
     [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Pathfinding.Serialization.JsonFx;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -32,15 +33,14 @@ public class NotificationTests : SceneTest
     }
 
     /// <summary>
-    /// Quiet hours from an hour before to an hour after the fire time, or from one to two hours after it.
+    /// The item fires at 12:30 tomorrow, with quiet hours from start to end.
     /// </summary>
-    private static void QuietHours(LocalNotificationItem item, bool cover)
+    private static void QuietHours(LocalNotificationItem item, float start, float end)
     {
-        DateTime fire = DateTime.Now.AddSeconds(item.Duration);
-        float hour = fire.Hour + fire.Minute / 60f;
+        item.Duration = (int)(DateTime.Today.AddHours(36.5) - DateTime.Now).TotalSeconds;
         item.DoNotDisturbEnabled = true;
-        item.DisturbHourStart = (hour + (cover ? 23f : 1f)) % 24f;
-        item.DisturbHourEnd = (hour + (cover ? 1f : 2f)) % 24f;
+        item.DisturbHourStart = start;
+        item.DisturbHourEnd = end;
     }
 
     [Fact]
@@ -70,14 +70,17 @@ public class NotificationTests : SceneTest
     public void QuietHoursAndZeroDurationSkip()
     {
         StartSession(4);
-        QuietHours(Items[0], true);
-        QuietHours(Items[1], false);
+        QuietHours(Items[0], 22f, 13f);
+        QuietHours(Items[1], 11f, 13f);
         Items.Add(new LocalNotificationItem { Duration = 0, Key = "NotificationNever" });
-        List<int> added = Pause();
-        Assert.Equal(new long[] { 10800 }, added.Select(id => EtceteraAndroid.scheduledNotifications[id].secondsFromNow));
-        Assert.False(PlayerPrefs.HasKey("NotificationDaily"));
-        Assert.False(PlayerPrefs.HasKey("NotificationNever"));
+        Assert.Empty(Pause());
         Assert.Contains("notification_body_board*notification_body_score disturbing", Logs);
+        EngineHost.SendApplicationPause(false);
+        QuietHours(Items[0], 22f, 8f);
+        QuietHours(Items[1], 10f, 12f);
+        Assert.Equal(2, Pause().Count);
+        Assert.True(PlayerPrefs.HasKey("NotificationDaily"));
+        Assert.False(PlayerPrefs.HasKey("NotificationNever"));
     }
 
     [Fact]
@@ -95,13 +98,14 @@ public class NotificationTests : SceneTest
     }
 
     [Fact]
-    public void BrokenJsonLeavesTheList()
+    public void BrokenJsonLeavesTheListAndLogsWhy()
     {
         Run();
+        string json = "[{\"Duration\": ";
         LocalNotificationItem item = new LocalNotificationItem();
         List<LocalNotificationItem> list = new List<LocalNotificationItem> { item };
-        new ItemListSerializer<LocalNotificationItem>(list, new TextAsset("[{\"Duration\": ")).Load();
+        new ItemListSerializer<LocalNotificationItem>(list, new TextAsset(json)).Load();
         Assert.Equal(new[] { item }, list);
-        Assert.Equal(2, Items.Count);
+        Assert.Equal(Record.Exception(() => JsonReader.Deserialize<LocalNotificationItem[]>(json)).Message, Logs.Last());
     }
 }

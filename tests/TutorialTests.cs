@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -63,6 +65,22 @@ public class TutorialTests : SceneTest
         }
         Assert.Equal(variant, PlayerPrefs.GetInt("TutorialTestIndex"));
         Assert.Equal(6, Count(EventName.TEST_TUTORIAL_GROUP_A + variant));
+    }
+
+    [Fact]
+    public void FreshPlayersGetEveryVariantSavedWithItsOwnIndex()
+    {
+        HashSet<int> variants = new HashSet<int>();
+        for (int i = 0; i < 100; i++)
+        {
+            PlayerPrefs.DeleteAll();
+            Logs.Clear();
+            Rebuild();
+            int variant = PlayerPrefs.GetInt("TutorialTestIndex");
+            Assert.Equal(1, Count(EventName.TEST_TUTORIAL_GROUP_A + variant));
+            variants.Add(variant);
+        }
+        Assert.Equal(new[] { 0, 1, 2 }, variants.OrderBy(variant => variant));
     }
 
     [Fact]

@@ -87,6 +87,32 @@ public class UIControllerTests : SceneTest
     }
 
     [Fact]
+    public void LeaderBoardStartAndHomeBoosterButtons()
+    {
+        int newGames = 0;
+        UIEventController.VoidEvent counter = () => newGames++;
+        UIEventController.OnStartNewGame += counter;
+        Cleanup(() => UIEventController.OnStartNewGame -= counter);
+        AudioSource music = Find("MusicSource").GetComponent<AudioSource>();
+        Run();
+        Click("LeaderBoardButton");
+        Assert.Contains("PlayServicesManager.ShowLeaderBoard()", Logs);
+        Click("StartButton", 4.9f);
+        Assert.True(On("GamePanel"));
+        Assert.Equal(1, newGames);
+        Assert.Equal("GameMusic1", music.clip.name);
+        Assert.DoesNotContain(BannerOn, Logs);
+        Run(0.2f);
+        Assert.Contains(BannerOn, Logs);
+        Click("PlayButton", 1f);
+        Assert.False(On("BackgroundMenu"));
+        Click("HomeButtonBooster");
+        Assert.True(On("MenuPanel"));
+        Assert.True(On("BackgroundMenu"));
+        Assert.Equal("MenuMusic", music.clip.name);
+    }
+
+    [Fact]
     public void PlayStartsANewRunWhenTheTutorialIsOffOrPast()
     {
         PlayerPrefs.SetInt("TutorialEnabled", 0);

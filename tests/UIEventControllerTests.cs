@@ -14,8 +14,9 @@ public class UIEventControllerTests : SceneTest
         Func<Booster, bool> last = booster => booster == Booster.MulticolorBomb;
         Func<Booster, bool> first = booster => booster == Booster.Storm;
         UIEventController.IsBoosterUnlocked += last;
-        UIEventController.IsBoosterUnlocked += first;
         Cleanup(() => UIEventController.IsBoosterUnlocked -= last);
+        Assert.True(UIEventController.TriggerHasUnlockedBooster());
+        UIEventController.IsBoosterUnlocked += first;
         Cleanup(() => UIEventController.IsBoosterUnlocked -= first);
         Assert.True(UIEventController.TriggerIsBoosterUnlocked(Booster.MulticolorBomb));
         Assert.True(UIEventController.TriggerIsBoosterUnlocked(Booster.Storm));

@@ -87,6 +87,25 @@ public class ViewTests : SceneTest
     }
 
     [Fact]
+    public void AJumpOfTheWholeBarTurnsThePinwheelAtMostTwentyDegreesAFrame()
+    {
+        Run();
+        EngineHost.Click("PlayButton");
+        float last = Angle("PinWheel");
+        float most = 0f;
+        Bar.value = BoosterParameters.GetMaxSliderValue();
+        Util.OnSliderValueChanged(Bar);
+        for (int i = 0; i < 60; i++)
+        {
+            float angle = Angle("PinWheel");
+            most = Math.Max(most, Math.Abs((angle - last + 540f) % 360f - 180f));
+            last = angle;
+            Run(Frame);
+        }
+        Assert.InRange(most, 15f, 20f);
+    }
+
+    [Fact]
     public void SliderChangeWaitsItsLatency()
     {
         Run();
@@ -132,15 +151,20 @@ public class ViewTests : SceneTest
     }
 
     [Fact]
-    public void ParticleFliesScalesAndGoesBackToThePool()
+    public void ParticleFadesInFliesScalesAndGoesBackToThePool()
     {
         Run();
         ParticleItem item = scene.Get<ParticleItem>();
+        SpriteRenderer sprite = item.GetComponentInChildren<SpriteRenderer>();
+        item.Color = new Color(1f, 0f, 0f);
         item.GoToTarget();
         Run(0.25f);
         Assert.Equal(2.5f, item.transform.position.y, 0.01);
+        Assert.InRange(sprite.color.a, 0.7f, 0.9f);
         Run(0.35f);
         Assert.Equal(5f, item.transform.position.y, 0.001);
+        Assert.Equal(1f, sprite.color.a);
+        Assert.Equal(1f, sprite.color.r);
         Assert.InRange(item.transform.localScale.x, 1.1f, 1.4f);
         Run(0.2f);
         Assert.Equal(1f, item.transform.localScale.x);
