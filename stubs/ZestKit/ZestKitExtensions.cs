@@ -1,4 +1,4 @@
-// Stand-in for the Prime31 ZestKit tween plug-in: the extension methods that start tweens on
+// Stand-in for the Prime31 ZestKit tween plug-in: the extension methods that make tweens on
 // transforms, images and sprites. Global namespace, since UIController.cs does not import
 // Prime31.ZestKit. The context argument is accepted and unused.
 using Prime31.ZestKit;
