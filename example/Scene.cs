@@ -68,7 +68,6 @@ public class Scene
         CameraController cameraController = mainCamera.gameObject.AddComponent<CameraController>();
         Set(cameraController, "menuPosition", mainCamera.localPosition);
         Set(cameraController, "gamePosition", new Vector3(0f, 0f, -10f));
-        Set(cameraController, "moveTime", 0.5f);
         Set(cameraController, "moveEaseType", Prime31.ZestKit.EaseType.SineInOut);
         GameObject mainQuad = Add(root, "MainQuad", false);
         scene.UI = BuildUI(root, scene, mainCamera, mainQuad);
