@@ -275,8 +275,8 @@ public class Scene
     private static void BuildParticleItem(Transform root)
     {
         ParticleItem item = Add<ParticleItem>(root, "ParticleItem");
-        GameObject colorGo = Add(item.transform, "Color");
-        colorGo.AddComponent<SpriteRenderer>();
+        GameObject colorGo = Add(item.transform, "Color", true, typeof(SpriteRenderer));
+        Add<SpriteRenderer>(colorGo.transform, "Glow");
         Set(item, "particles", item.gameObject.AddComponent<ParticleSystem>());
         Set(item, "colorGo", colorGo);
         Set(item, "target", new Vector3(0f, 5f, 0f));

@@ -265,6 +265,7 @@ public class BoardManager : GenericSingletonMonoBehaviour<BoardManager>
             item.HideHighlight();
             item.TurnHighlightDefault();
         }
+        prevHighlightedCellName = null;
     }
 
     /// <summary>
@@ -348,6 +349,7 @@ public class BoardManager : GenericSingletonMonoBehaviour<BoardManager>
     private void OnBigBombDragEnd()
     {
         HideAllHighlights();
+        prevHighlightedCellName = null;
     }
     private void OnStormDragRaycastHitCell(string cellName)
     {
@@ -375,6 +377,7 @@ public class BoardManager : GenericSingletonMonoBehaviour<BoardManager>
     private void OnStormDragEnd()
     {
         cellControllers[Convert.ToInt32(prevHighlightedCellName)].HideHighlight();
+        prevHighlightedCellName = null;
     }
 
     /// <summary>
@@ -421,6 +424,7 @@ public class BoardManager : GenericSingletonMonoBehaviour<BoardManager>
     private void OnHurricaneDragEnd()
     {
         HideAllHighlights();
+        prevHighlightedCellName = null;
     }
 
     /// <summary>
@@ -641,6 +645,7 @@ public class BoardManager : GenericSingletonMonoBehaviour<BoardManager>
     private void OnColorBombsDragEnd()
     {
         cellControllers[Convert.ToInt32(prevHighlightedCellName)].HideHighlight();
+        prevHighlightedCellName=null;
     }
 
     /// <summary>

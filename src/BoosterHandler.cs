@@ -60,7 +60,7 @@ public class BoosterHandler : GenericSingletonMonoBehaviour<BoosterHandler>
     {
         Sprite inactiveHolderSprite = null;
         var boosters = System.Enum.GetValues(typeof(Booster));
-        for (int i = 0; i < boosters.Length; i++)
+        for (int i = 0; i < boosterHolderSprites.Length; i++)
         {
             if (booster == boosterHolderSprites[i].boosterType)
             {
@@ -91,7 +91,7 @@ public class BoosterHandler : GenericSingletonMonoBehaviour<BoosterHandler>
         Sprite sprite = null;
         var boosters = System.Enum.GetValues(typeof(Booster));
 
-        for (int i = 0; i < boosters.Length; i++)
+        for (int i = 0; i < bigBoosterSprites.Length; i++)
         {
             if (booster == bigBoosterSprites[i].boosterType)
             {

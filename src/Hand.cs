@@ -111,7 +111,7 @@ public class Hand
         {
             placeables[0] = placeable;
         }
-        if (placeables[1] == null)
+        else if (placeables[1] == null)
         {
             placeables[1] = placeable;
         }

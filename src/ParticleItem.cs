@@ -35,7 +35,7 @@ public class ParticleItem : MonoBehaviour
     {
         set
         {
-            SpriteRenderer sprite = colorGo.GetComponentInChildren<SpriteRenderer>();
+            SpriteRenderer sprite = colorGo.transform.GetChild(0).GetComponentInChildren<SpriteRenderer>();
             var col = sprite.color;
             col.a = 0f;
             sprite.color = col;

@@ -205,7 +205,7 @@ public enum PersistanceKeys
     RunPlacedBlockCount,
     /// <summary>
     /// Keys without a summary still count on from the key before them, so inserting one here
-    /// renumbers every key after it up to the explicit 127.
+    /// renumbers every key after it up to the explicit 128.
     /// </summary>
     LifetimeAbandonCount,
     RunMatchCount,
@@ -237,10 +237,10 @@ public enum PersistanceKeys
     LifetimeRateCloseTapCount,
     LifetimeRateSnoozeYesTapCount,
     /// <summary>
-    /// The explicit 127 fixes this key's value. Keys below it count on from it: 128, 129, and so
+    /// The explicit 128 fixes this key's value. Keys below it count on from it: 129, 130, and so
     /// on.
     /// </summary>
-    LifetimeRateSnoozeNoTapCount = 127,
+    LifetimeRateSnoozeNoTapCount = 128,
 
     LifetimeFBPromptConnectTapCount,
     LifetimeFBPromptCloseTapCount,

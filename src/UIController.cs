@@ -685,7 +685,10 @@ public class UIController : MonoBehaviour
     {
         foreach (var text in highscoreTexts)
         {
-            text.text = newHighScoreTrText.Text;
+            if (text != null)
+            {
+                text.text = newHighScoreTrText.Text;
+            }
         }
         UpdateScoreTexts();
     }

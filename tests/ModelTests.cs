@@ -178,7 +178,7 @@ public class ModelTests : SceneTest
     }
 
     [Fact]
-    public void RemovePlaceableMatchesByReference()
+    public void AddOneAndRemovePlaceableByReference()
     {
         Block left = Full(PieceColor.Red, PieceColor.Blue);
         Block right = Full(PieceColor.Red, PieceColor.Blue);
@@ -191,6 +191,18 @@ public class ModelTests : SceneTest
         Assert.Null(hand.Placeables[1]);
         hand.RemovePlaceable(left);
         Assert.True(hand.IsEmpty);
+        hand.AddOnePlacable(right);
+        Assert.Same(right, hand.Placeables[0]);
+        Assert.Null(hand.Placeables[1]);
+    }
+
+    [Fact]
+    public void EveryPersistanceKeyIsStoredUnderItsOwnName()
+    {
+        foreach (string name in Enum.GetNames(typeof(PersistanceKeys)))
+        {
+            Assert.Equal(name, Enum.Parse(typeof(PersistanceKeys), name).ToString());
+        }
     }
 
     [Fact]

@@ -155,16 +155,17 @@ public class ViewTests : SceneTest
     {
         Run();
         ParticleItem item = scene.Get<ParticleItem>();
-        SpriteRenderer sprite = item.GetComponentInChildren<SpriteRenderer>();
+        SpriteRenderer tint = GameObject.Find("Color").GetComponent<SpriteRenderer>();
+        SpriteRenderer sprite = GameObject.Find("Glow").GetComponent<SpriteRenderer>();
         item.Color = new Color(1f, 0f, 0f);
         item.GoToTarget();
         Run(0.25f);
         Assert.Equal(2.5f, item.transform.position.y, 0.01);
         Assert.InRange(sprite.color.a, 0.7f, 0.9f);
+        Assert.Equal(new Color(1f, 0f, 0f), tint.color);
         Run(0.35f);
         Assert.Equal(5f, item.transform.position.y, 0.001);
         Assert.Equal(1f, sprite.color.a);
-        Assert.Equal(1f, sprite.color.r);
         Assert.InRange(item.transform.localScale.x, 1.1f, 1.4f);
         Run(0.2f);
         Assert.Equal(1f, item.transform.localScale.x);
@@ -184,6 +185,19 @@ public class ViewTests : SceneTest
             Assert.Equal(booster + "_activeSprite", handler.GetBigActiveSprite(booster).name);
             Assert.NotSame(handler.GetActiveSprite(booster), handler.GetBigActiveSprite(booster));
         }
+
+        // Lists shorter than the enum: the first booster has no entry left.
+        foreach (string list in new[] { "boosterHolderSprites", "bigBoosterSprites" })
+        {
+            Array all = GetField<Array>(handler, list);
+            Array fewer = Array.CreateInstance(all.GetType().GetElementType(), all.Length - 1);
+            Array.Copy(all, 1, fewer, 0, fewer.Length);
+            SetField(handler, list, fewer);
+        }
+        Assert.Null(handler.GetInactiveHolderSprite(Booster.BigBomb));
+        Assert.Null(handler.GetBigActiveSprite(Booster.BigBomb));
+        Assert.Equal("None_inactiveHolderSprite", handler.GetInactiveHolderSprite(Booster.None).name);
+        Assert.Equal("None_activeSprite", handler.GetBigActiveSprite(Booster.None).name);
     }
 
     [Fact]
