@@ -6,18 +6,18 @@ using UnityEngine;
 /// </summary>
 public class AnimationListener : StateMachineBehaviour
 {
-    public event Action<Animator> OnExitState;
+    public event Action<Animator> OnStateEnterCb;
 
     public event Action<Animator> OnStateExitCb;
 
     /// <summary>
-    /// Entering the state raises OnExitState, and leaving it raises OnStateExitCb below.
+    /// Entering the state raises OnStateEnterCb, and leaving it raises OnStateExitCb below.
     /// </summary>
     public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        if (this.OnExitState != null)
+        if (this.OnStateEnterCb != null)
         {
-            this.OnExitState(animator);
+            this.OnStateEnterCb(animator);
         }
     }
 

@@ -225,7 +225,7 @@ public class ViewTests : SceneTest
         GameObject.Find("NoButton").GetComponent<ClickListener>().OnClick += data => heard.Add("click");
         EngineHost.Click("NoButton");
         Animator animator = new GameObject("Animator").AddComponent<Animator>();
-        scene.AnimationListener.OnExitState += from => heard.Add("enter " + (from == animator));
+        scene.AnimationListener.OnStateEnterCb += from => heard.Add("enter " + (from == animator));
         scene.AnimationListener.OnStateExitCb += from => heard.Add("exit " + (from == animator));
         scene.AnimationListener.OnStateEnter(animator, default(AnimatorStateInfo), 0);
         scene.AnimationListener.OnStateExit(animator, default(AnimatorStateInfo), 0);
