@@ -59,7 +59,6 @@ public class BoosterHandler : GenericSingletonMonoBehaviour<BoosterHandler>
     public Sprite GetInactiveHolderSprite(Booster booster)
     {
         Sprite inactiveHolderSprite = null;
-        var boosters = System.Enum.GetValues(typeof(Booster));
         for (int i = 0; i < boosterHolderSprites.Length; i++)
         {
             if (booster == boosterHolderSprites[i].boosterType)
@@ -76,7 +75,6 @@ public class BoosterHandler : GenericSingletonMonoBehaviour<BoosterHandler>
     public Sprite GetActiveSprite(Booster booster)
     {
         Sprite activeBoosterSprite = null;
-        var boosters = System.Enum.GetValues(typeof(Booster));
         for (int i = 0; i < boosterSprites.Length; i++)
         {
             if (booster == boosterSprites[i].boosterType)
@@ -89,7 +87,6 @@ public class BoosterHandler : GenericSingletonMonoBehaviour<BoosterHandler>
     public Sprite GetBigActiveSprite(Booster booster)
     {
         Sprite sprite = null;
-        var boosters = System.Enum.GetValues(typeof(Booster));
 
         for (int i = 0; i < bigBoosterSprites.Length; i++)
         {

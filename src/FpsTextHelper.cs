@@ -48,7 +48,7 @@ public class FpsTextHelper : MonoBehaviour
 		{
 			num += this.fpsStack[i];
 		}
-		this.averageFPS = num / (float)(this.sampleFrame + 1);
+		this.averageFPS = num / (this.sampleFrame + 1);
 		this.sampleFrame++;
 	}
 

@@ -21,7 +21,7 @@ public class LocalizationAddedText : MonoBehaviour
 	{
 		// A new instance is created on every enable. UpdateText is handed over as a callback and
 		// also called once right away, so the label is filled as soon as the object enables.
-		this.localizedText = new DynamicLocalizedText(this.localizedTextKey, new global::System.Action(this.UpdateText));
+		this.localizedText = new DynamicLocalizedText(this.localizedTextKey, this.UpdateText);
 		this.UpdateText();
 	}
 
