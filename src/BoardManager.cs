@@ -393,20 +393,20 @@ public class BoardManager : GenericSingletonMonoBehaviour<BoardManager>
                 int cellNameInt = Convert.ToInt32(cellName);
                 BoardCellController hitCellController = cellControllers[cellNameInt];
 
-                int rowGap = cellNameInt / BoardParameters.Row;
-                int columnGap = cellNameInt % BoardParameters.Column;
+                int targetRow = cellNameInt / BoardParameters.Row;
+                int targetColumn = cellNameInt % BoardParameters.Column;
 
                 for (int i = 0; i < BoardParameters.Row; i++)
                 {
                     for (int j = 0; j < BoardParameters.Column; j++)
                     {
-                        if (i == rowGap || j == columnGap)
+                        if (i == targetRow || j == targetColumn)
                         {
-                            cellControllers[i * 5 + j].ShowHighlight();
+                            cellControllers[i * BoardParameters.Column + j].ShowHighlight();
                         }
                         else
                         {
-                            cellControllers[i * 5 + j].HideHighlight();
+                            cellControllers[i * BoardParameters.Column + j].HideHighlight();
                         }
                     }
                 }
@@ -451,30 +451,30 @@ public class BoardManager : GenericSingletonMonoBehaviour<BoardManager>
 
         // The cell's GameObject name is its flat index. For example, index 13 gives row 2 and
         // column 3 on the 5-wide grid.
-        int rowGap = parsedBoardCell / BoardParameters.Row;
-        int columnGap = parsedBoardCell % BoardParameters.Column;
+        int targetRow = parsedBoardCell / BoardParameters.Row;
+        int targetColumn = parsedBoardCell % BoardParameters.Column;
 
         for (int i = 0; i < BoardParameters.Row; i++)
         {
             for (int j = 0; j < BoardParameters.Column; j++)
             {
-                if (cellControllers[i * 5 + j].BoardCell.UpperPiece != null)
+                if (cellControllers[i * BoardParameters.Column + j].BoardCell.UpperPiece != null)
                 {
-                    if (j == columnGap && i < rowGap)
+                    if (j == targetColumn && i < targetRow)
                     {
-                        upperPieceCellDictionary.Add(cellControllers[i * 5 + j].BoardCell, Direction.N);
+                        upperPieceCellDictionary.Add(cellControllers[i * BoardParameters.Column + j].BoardCell, Direction.N);
                     }
-                    else if (j == columnGap && i > rowGap)
+                    else if (j == targetColumn && i > targetRow)
                     {
-                        upperPieceCellDictionary.Add(cellControllers[i * 5 + j].BoardCell, Direction.S);
+                        upperPieceCellDictionary.Add(cellControllers[i * BoardParameters.Column + j].BoardCell, Direction.S);
                     }
-                    else if (i == rowGap && j > columnGap)
+                    else if (i == targetRow && j > targetColumn)
                     {
-                        upperPieceCellDictionary.Add(cellControllers[i * 5 + j].BoardCell, Direction.E);
+                        upperPieceCellDictionary.Add(cellControllers[i * BoardParameters.Column + j].BoardCell, Direction.E);
                     }
-                    else if (i == rowGap && j < columnGap)
+                    else if (i == targetRow && j < targetColumn)
                     {
-                        upperPieceCellDictionary.Add(cellControllers[i * 5 + j].BoardCell, Direction.W);
+                        upperPieceCellDictionary.Add(cellControllers[i * BoardParameters.Column + j].BoardCell, Direction.W);
                     }
                 }
             }

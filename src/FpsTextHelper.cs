@@ -43,12 +43,12 @@ public class FpsTextHelper : MonoBehaviour
 			this.Shift();
 		}
 		this.fpsStack[this.sampleFrame] = this.momentaryFPS;
-		float num = 0f;
+		float sum = 0f;
 		for (int i = 0; i <= this.sampleFrame; i++)
 		{
-			num += this.fpsStack[i];
+			sum += this.fpsStack[i];
 		}
-		this.averageFPS = num / (this.sampleFrame + 1);
+		this.averageFPS = sum / (this.sampleFrame + 1);
 		this.sampleFrame++;
 	}
 

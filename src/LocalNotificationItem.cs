@@ -85,9 +85,9 @@ public class LocalNotificationItem
     {
         DateTime date = DateTime.Now.AddSeconds(this.Duration);
         date = date.ToLocalTime();
-        float feduration = date.Hour + (date.Minute / 60f) + (date.Second / 3600f);
-        if ((this.DisturbHourStart > this.DisturbHourEnd && (this.DisturbHourStart < feduration || feduration < this.DisturbHourEnd))
-             || (this.DisturbHourStart < this.DisturbHourEnd && this.DisturbHourStart < feduration && feduration < this.DisturbHourEnd))
+        float fireHour = date.Hour + (date.Minute / 60f) + (date.Second / 3600f);
+        if ((this.DisturbHourStart > this.DisturbHourEnd && (this.DisturbHourStart < fireHour || fireHour < this.DisturbHourEnd))
+             || (this.DisturbHourStart < this.DisturbHourEnd && this.DisturbHourStart < fireHour && fireHour < this.DisturbHourEnd))
         {
             return true;
         }
